@@ -33,9 +33,7 @@ public class CreateShape : UnityEngine.MonoBehaviour {
 				for (int k = 0; k < checked(4 * layers); k = checked(k + 1)) {
 			    meshColors[checked(firstVertex + k)] = colors[count];
 			    }
-			    // Only the first six layers get triangles; the seventh layer's vertices are built
-			    // but its index slots stay zero.
-			    for ( int j = 0; j < 6; j = checked(j + 1)) {
+			    for ( int j = 0; j < layers; j = checked(j + 1)) {
 		        for ( int k = 0; k < 6; k = checked(k + 1)) {
 		        checked {
 			        triangles[count * 6 * layers + j * 6 + k] = firstVertex + j * 4 + _indices[k];

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -19,5 +20,36 @@ public class GameTests
 		Assert.False(scene.titleText.gameObject.active);
 		Assert.False(scene.messageText.gameObject.active);
 		Assert.True(scene.audio.isPlaying);
+	}
+
+	[Fact]
+	public void BombShapeDrawsEveryLayerOfEveryPoint()
+	{
+		Play();
+		Host.Frame(Program.Step);
+		Host.Frame(Program.Step);
+		Mesh mesh = ((MeshFilter)Find<CreateShape>().GetComponent(typeof(MeshFilter))).mesh;
+		Assert.Equal(mesh.vertices.Length, new HashSet<int>(mesh.triangles).Count);
+	}
+
+	private static Scene Play()
+	{
+		Scene scene = Program.LoadScene();
+		Host.Frame(Program.Step);
+		Host.Frame(Program.Step, "4");
+		return scene;
+	}
+
+	private static T Find<T>() where T : Component
+	{
+		foreach (GameObject gameObject in Host.objects)
+		{
+			T component = (T)gameObject.transform.GetComponent(typeof(T));
+			if (component != null)
+			{
+				return component;
+			}
+		}
+		return null;
 	}
 }
