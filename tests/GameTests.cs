@@ -14,6 +14,7 @@ public class GameTests
 	{
 		Scene scene = Load();
 		Assert.True(scene.titleText.gameObject.active);
+		Assert.NotEmpty(scene.titleText.text);
 		Assert.True(scene.messageText.gameObject.active);
 		Assert.False(scene.audio.isPlaying);
 		Host.Frame(Program.Step, "4");
