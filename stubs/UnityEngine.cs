@@ -211,18 +211,15 @@ namespace UnityEngine
 
 		private Transform parentTransform;
 
+		private Vector3 origin
+		{
+			get { return parentTransform == null ? new Vector3(0f, 0f) : parentTransform.position; }
+		}
+
 		public Vector3 position
 		{
-			get
-			{
-				Vector3 origin = parentTransform == null ? new Vector3(0f, 0f) : parentTransform.position;
-				return new Vector3(origin.x + offset.x, origin.y + offset.y, origin.z + offset.z);
-			}
-			set
-			{
-				Vector3 origin = parentTransform == null ? new Vector3(0f, 0f) : parentTransform.position;
-				offset = new Vector3(value.x - origin.x, value.y - origin.y, value.z - origin.z);
-			}
+			get { return new Vector3(origin.x + offset.x, origin.y + offset.y, origin.z + offset.z); }
+			set { offset = new Vector3(value.x - origin.x, value.y - origin.y, value.z - origin.z); }
 		}
 
 		public Transform parent
@@ -318,12 +315,16 @@ namespace UnityEngine
 				foreach (Component component in gameObject.components.ToArray())
 				{
 					MonoBehaviour behaviour = component as MonoBehaviour;
-					MethodInfo start = component.GetType().GetMethod("Start", Type.EmptyTypes);
-					if (behaviour == null || behaviour.started || start == null)
+					if (behaviour == null || behaviour.started)
 					{
 						continue;
 					}
 					behaviour.started = true;
+					MethodInfo start = component.GetType().GetMethod("Start", Type.EmptyTypes);
+					if (start == null)
+					{
+						continue;
+					}
 					IEnumerator body = start.Invoke(behaviour, null) as IEnumerator;
 					if (body != null)
 					{
