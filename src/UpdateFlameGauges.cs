@@ -109,11 +109,11 @@ public class UpdateFlameGauges : MonoBehaviour
 		// to gauge 4 and half to gauge 5.
 		float num = y / 2f + 3.5f;
 		float num2 = num - Mathf.Floor(num);
-		int num3 = checked((int)num);
+		int num3 = checked((int)Mathf.Floor(num));
 		// Splits 10 units of height linearly between the two neighbouring gauges so that their
 		// shares always sum to 1.
 		AddOneFlame(num3, 1f - num2);
-		int num4 = checked((int)(num + 1f));
+		int num4 = checked((int)Mathf.Floor(num + 1f));
 		AddOneFlame(num4, num2);
 	}
 

@@ -151,7 +151,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void FlameSinksWaterFillsOnItsKeyAndWhatFallsPastTheLastGaugeIsLost()
+	public void FlameSinksWaterFillsOnItsKeyAndWhatFallsPastAnEdgeGaugeIsLost()
 	{
 		Load();
 		Host.Frame(Program.Step);
@@ -165,6 +165,8 @@ public class GameTests
 		Assert.Equal(0f, Heights("waterHeights")[2], 0.001);
 		gauges.AddFlame(8f);
 		Assert.Equal(5f, Heights("flameHeights")[7], 0.001);
+		gauges.AddFlame(-8f);
+		Assert.Equal(5f, Heights("flameHeights")[0], 0.001);
 	}
 
 	[Fact]
