@@ -26,10 +26,8 @@ public class UpdateFlameGauges : MonoBehaviour
 	{
 		for (int i = 0; i < 8; i = checked(i + 1))
 		{
-			float[] array = flameHeights;
-			array[RuntimeServices.NormalizeArrayIndex(array, i)] = 0f;
-			float[] array2 = waterHeights;
-			array2[RuntimeServices.NormalizeArrayIndex(array2, i)] = 0f;
+			flameHeights[RuntimeServices.NormalizeArrayIndex(flameHeights, i)] = 0f;
+			waterHeights[RuntimeServices.NormalizeArrayIndex(waterHeights, i)] = 0f;
 		}
 	}
 
@@ -41,8 +39,8 @@ public class UpdateFlameGauges : MonoBehaviour
 		{
 			// Gauges are spaced 2 units apart and centred on x = 0, from -7 to 7. AddFlame relies
 			// on this same layout to map positions back to indices.
-			flames[RuntimeServices.NormalizeArrayIndex(flames, i)] = (Transform)UnityEngine.Object.Instantiate(flame, new Vector3(((float)i - 3.5f) * 2f, -10f, 0f), Quaternion.identity);
-			waters[RuntimeServices.NormalizeArrayIndex(waters, i)] = (Transform)UnityEngine.Object.Instantiate(water, new Vector3(((float)i - 3.5f) * 2f, -10f, 0f), Quaternion.identity);
+			flames[RuntimeServices.NormalizeArrayIndex(flames, i)] = (Transform)UnityEngine.Object.Instantiate(flame, new Vector3((i - 3.5f) * 2f, -10f, 0f), Quaternion.identity);
+			waters[RuntimeServices.NormalizeArrayIndex(waters, i)] = (Transform)UnityEngine.Object.Instantiate(water, new Vector3((i - 3.5f) * 2f, -10f, 0f), Quaternion.identity);
 		}
 		Initialize();
 		while (true)
@@ -102,37 +100,34 @@ public class UpdateFlameGauges : MonoBehaviour
 		}
 	}
 
-	public virtual void AddFlame(float y)
+	public virtual void AddFlame(float x)
 	{
 		// Maps a world x to a fractional gauge index, the inverse of the spawn x = (i - 3.5) * 2.
-		// For example, y = 1 gives 4.0, so all of it goes to gauge 4; y = 2 gives 4.5, split half
+		// For example, x = 1 gives 4.0, so all of it goes to gauge 4; x = 2 gives 4.5, split half
 		// to gauge 4 and half to gauge 5.
-		float num = y / 2f + 3.5f;
-		float num2 = num - Mathf.Floor(num);
-		int num3 = checked((int)Mathf.Floor(num));
+		float gauge = x / 2f + 3.5f;
+		float fraction = gauge - Mathf.Floor(gauge);
+		int left = checked((int)Mathf.Floor(gauge));
 		// Splits 10 units of height linearly between the two neighbouring gauges so that their
 		// shares always sum to 1.
-		AddOneFlame(num3, 1f - num2);
-		int num4 = checked((int)Mathf.Floor(num + 1f));
-		AddOneFlame(num4, num2);
+		AddOneFlame(left, 1f - fraction);
+		int right = checked((int)Mathf.Floor(gauge + 1f));
+		AddOneFlame(right, fraction);
 	}
 
-	public virtual void AddOneFlame(int i, float j)
+	public virtual void AddOneFlame(int i, float share)
 	{
 		// Out-of-range indices from AddFlame at the edges are dropped silently, so part of a bomb
 		// landing past gauge 0 or 7 is lost.
 		if (i >= 0 && i < 8)
 		{
-			float[] array = flameHeights;
-			int num = RuntimeServices.NormalizeArrayIndex(array, i);
-			float[] array2 = flameHeights;
-			array[num] = array2[RuntimeServices.NormalizeArrayIndex(array2, i)] + 10f * j;
+			int index = RuntimeServices.NormalizeArrayIndex(flameHeights, i);
+			flameHeights[index] = flameHeights[index] + 10f * share;
 			// A gauge above 15 ends the game only during play. On the title screen flames still
 			// grow but never trigger game over.
 			if (UpdateScene.isInGame)
 			{
-				float[] array3 = flameHeights;
-				if (array3[RuntimeServices.NormalizeArrayIndex(array3, i)] > 15f)
+				if (flameHeights[index] > 15f)
 				{
 					UpdateScene.StartGameOver();
 				}
