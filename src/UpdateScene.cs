@@ -104,19 +104,19 @@ public class UpdateScene : MonoBehaviour
 	{
 		// The growth factor shrinks as waves rise, for example 10/11 at wave 1 and 0.5 at wave 10,
 		// so difficulty grows more slowly later on.
-		float num = 10f / (10f + (float)wave);
-		bombInterval *= 1f - 0.2f * num;
-		bombSpeed += 5f * num;
+		float growth = 10f / (10f + wave);
+		bombInterval *= 1f - 0.2f * growth;
+		bombSpeed += 5f * growth;
 		// The speed is increased away from zero so that the bomber keeps its current direction.
 		if (bomberVel < 0f)
 		{
-			bomberVel -= 5f * num;
+			bomberVel -= 5f * growth;
 		}
 		else
 		{
-			bomberVel += 5f * num;
+			bomberVel += 5f * growth;
 		}
-		bomberVelRevRatio += 0.004f * num;
+		bomberVelRevRatio += 0.004f * growth;
 		wave = checked(wave + 1);
 		DrawWave();
 		// Every 10th wave eases the pace: the interval widens and the speeds shrink. From wave 50
@@ -124,15 +124,15 @@ public class UpdateScene : MonoBehaviour
 		if (wave >= nextSlowdownWave)
 		{
 			nextSlowdownWave = checked(nextSlowdownWave + 10);
-			float num2 = 20f / (20f + (float)wave);
-			bombInterval *= 1f + 1f * num2;
-			bomberVel *= 1f - 0.75f * num2;
-			bomberVelRevRatio *= 1f - 0.75f * num2;
+			float ease = 20f / (20f + wave);
+			bombInterval *= 1f + 1f * ease;
+			bomberVel *= 1f - 0.75f * ease;
+			bomberVelRevRatio *= 1f - 0.75f * ease;
 			if (wave >= 50)
 			{
-				num2 /= 2f;
+				ease /= 2f;
 			}
-			bombSpeed *= 1f - 0.75f * num2;
+			bombSpeed *= 1f - 0.75f * ease;
 		}
 	}
 
