@@ -23,12 +23,12 @@ public class CreateShape : UnityEngine.MonoBehaviour {
 				float z = (point.z + ((pointSize / 3) * checked(i - 3)));
 				// Half-width shrinks by 20% per layer away from the middle: 1.0, 0.8, 0.6, 0.4
 				// times pointSize.
-				float x = (pointSize * (1 - (UnityEngine.Mathf.Abs(checked(i - 3)) * 0.2f)));
+				float halfWidth = (pointSize * (1 - (UnityEngine.Mathf.Abs(checked(i - 3)) * 0.2f)));
 				int vertex = checked(firstVertex + (i * 4));
-			    vertices[vertex] = new UnityEngine.Vector3((point.x - x), (point.y - x), z);
-			    vertices[checked(vertex + 1)] = new UnityEngine.Vector3((point.x + x), (point.y - x), z);
-			    vertices[checked(vertex + 2)] = new UnityEngine.Vector3((point.x + x), (point.y + x), z);
-			    vertices[checked(vertex + 3)] = new UnityEngine.Vector3((point.x - x), (point.y + x), z);
+			    vertices[vertex] = new UnityEngine.Vector3((point.x - halfWidth), (point.y - halfWidth), z);
+			    vertices[checked(vertex + 1)] = new UnityEngine.Vector3((point.x + halfWidth), (point.y - halfWidth), z);
+			    vertices[checked(vertex + 2)] = new UnityEngine.Vector3((point.x + halfWidth), (point.y + halfWidth), z);
+			    vertices[checked(vertex + 3)] = new UnityEngine.Vector3((point.x - halfWidth), (point.y + halfWidth), z);
 				}
 				for (int k = 0; k < checked(4 * layers); k = checked(k + 1)) {
 			    meshColors[checked(firstVertex + k)] = colors[count];
