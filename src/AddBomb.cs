@@ -8,7 +8,7 @@ public class AddBomb : UnityEngine.MonoBehaviour {
     
 	private float nextAddingTime;
 	private float nextWaveTime;
-	private UpdateFlameGauges _flameGauges;
+	private UpdateFlameGauges flameGaugesInstance;
 	public AddBomb() {
 		nextAddingTime = UnityEngine.Time.time;
 		nextWaveTime = (UnityEngine.Time.time + 5);
@@ -19,11 +19,11 @@ public class AddBomb : UnityEngine.MonoBehaviour {
 		UnityEngine.Vector3 position = this.transform.position;
 		position.x = 0;
 		this.transform.position = position;
-		_flameGauges.Initialize();
+		flameGaugesInstance.Initialize();
 	}
 	public System.Collections.IEnumerator Start() {
 		UnityEngine.Transform bucketInstance = (UnityEngine.Transform) UnityEngine.Object.Instantiate(bucket);
-		_flameGauges = (UpdateFlameGauges) UnityEngine.Object.Instantiate(flameGauges);
+		flameGaugesInstance = (UpdateFlameGauges) UnityEngine.Object.Instantiate(flameGauges);
 		UnityEngine.Transform t = transform;
 		float reverseTimer = 0;
 		while (true) {
@@ -66,7 +66,7 @@ public class AddBomb : UnityEngine.MonoBehaviour {
 				if (nextAddingTime < now) {
 					MoveBomb bombInstance = (MoveBomb) UnityEngine.Object.Instantiate(bomb, t.position, UnityEngine.Quaternion.identity);
 					UnityEngine.Transform particleInstance = (UnityEngine.Transform) UnityEngine.Object.Instantiate(bombParticle, t.position, UnityEngine.Quaternion.identity);
-					bombInstance.SetParams(bucketInstance, UpdateScene.bombSpeed, particleInstance, _flameGauges);
+					bombInstance.SetParams(bucketInstance, UpdateScene.bombSpeed, particleInstance, flameGaugesInstance);
 					// Advancing from the previous time rather than now keeps the drop rhythm
 					// steady even when a frame runs late.
 					nextAddingTime = nextAddingTime + UpdateScene.bombInterval;
